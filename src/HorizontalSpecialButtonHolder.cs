@@ -41,6 +41,7 @@ namespace Syvetix
 			InitializeComponent();
 			timer = new System.Timers.Timer(speed);
 			timer.AutoReset = true;
+			timer.SynchronizingObject = this;
 			timer.Elapsed += new ElapsedEventHandler(timer_Elapsed);
 		}
 
@@ -471,8 +472,8 @@ namespace Syvetix
 			{
 				try
 				{
-					// The lock and the stop-and-restart keep steps from overlapping. A finished or
-					// empty slide leaves the timer stopped.
+					// Elapsed runs on the holder's thread, and the stop-and-restart keeps steps from
+					// overlapping. A finished or empty slide leaves the timer stopped.
 					timer.Stop();
 					if (amount == howfar || amount == 0)
 					{

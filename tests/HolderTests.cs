@@ -83,6 +83,31 @@ namespace Syvetix.Tests
 		}
 
 		[Fact]
+		public void SlidingGoToButtonCentresTheFocusThenMeetsTheEdge()
+		{
+			Form form;
+			HorizontalSpecialButtonHolder holder = Ui.Holder(Sliding, out form, "Home", "Reports", "Settings", "Help", "About", "Contact", "Plain");
+			using (form)
+			{
+				SpecialButton about = holder.GetSpecialButton("About");
+				SpecialButton plain = holder.GetSpecialButton("Plain");
+				holder.GoToButton("About");
+				Ui.Settle(about);
+				Assert.Same(about, holder.FocusButton);
+				Assert.True(about.Selected && about.Enabled);
+				Assert.InRange(about.Left + about.Width / 2, 149, 151);
+
+				holder.GoToButton(plain);
+				Ui.Settle(plain);
+				Assert.True(plain.Selected && plain.Enabled);
+				Assert.False(about.Selected);
+				Assert.Equal(300, plain.Right);
+				for (int i = 1; i < holder.Controls.Count; i++)
+					Assert.Equal(holder.Controls[i - 1].Right, holder.Controls[i].Left);
+			}
+		}
+
+		[Fact]
 		public void SlidingMoveNextAndMoveBackStepTheFocus()
 		{
 			Form form;
