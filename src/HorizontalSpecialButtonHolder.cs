@@ -357,9 +357,11 @@ namespace Syvetix
 				if (FocusButton != null)
 					FocusButton.Selected = false;
 
-				//set the focus button and redraw, there is no need to adjust
-				//since this is not a roulette wheel.
+				//set and select the focus button and redraw, there is no need to adjust
+				//since this is not a roulette wheel. An unknown name passes null here.
 				FocusButton = sb;
+				if (FocusButton != null)
+					FocusButton.Selected = true;
 				this.Refresh();
 			}
 			//Button style is set to 'Sliding'

@@ -181,6 +181,27 @@ namespace Syvetix.Tests
 		}
 
 		[Fact]
+		public void ClickAndSelectGoToButtonSelectsFromCode()
+		{
+			Form form;
+			HorizontalSpecialButtonHolder holder = Ui.Holder(ClickAndSelect, out form, "Home", "Reports", "Settings", "Help");
+			using (form)
+			{
+				SpecialButton home = holder.GetSpecialButton("Home");
+				SpecialButton settings = holder.GetSpecialButton("Settings");
+				Ui.Click(home);
+				holder.GoToButton("Settings");
+				Assert.Same(settings, holder.FocusButton);
+				Assert.True(settings.Selected);
+				Assert.False(home.Selected);
+
+				holder.GoToButton("Nowhere");
+				Assert.Null(holder.FocusButton);
+				Assert.False(settings.Selected);
+			}
+		}
+
+		[Fact]
 		public void ClickStyleRunsTheButtonsHandlerAndSelectsOnlyWhilePressed()
 		{
 			Form form;
