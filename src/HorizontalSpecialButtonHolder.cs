@@ -409,8 +409,8 @@ namespace Syvetix
 			// The top band covers TopFade of the height and the bottom band covers the rest. With
 			// the default 0.6 and a 30 px holder, that is 18 px from Top to Middle and 12 px from
 			// Middle to Bottom.
-			RectangleF topbox = new RectangleF(Location.X,Location.Y,Width,Height*BackGradient.TopFade);
-			RectangleF botbox = new RectangleF(Location.X,Location.Y+Height-Height*BackGradient.BottomFade,Width,Height*BackGradient.BottomFade);
+			RectangleF topbox = new RectangleF(0,0,Width,Height*BackGradient.TopFade);
+			RectangleF botbox = new RectangleF(0,Height-Height*BackGradient.BottomFade,Width,Height*BackGradient.BottomFade);
 			
 			LinearGradientBrush brush = new LinearGradientBrush(topbox,BackGradient.Top,BackGradient.Middle,LinearGradientMode.Vertical);
 			g.FillRectangle(brush,topbox);
