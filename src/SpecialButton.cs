@@ -293,7 +293,9 @@ namespace Syvetix
             if (grad.TopFade > 0)
             {
                 RectangleF topbox = new RectangleF(0, 0, Width, Height * grad.TopFade);
-                LinearGradientBrush brush = new LinearGradientBrush(topbox, grad.Top, grad.Middle, LinearGradientMode.Vertical);
+                // A two-colour gradient has no middle colour, so its one band runs to Bottom.
+                Color middle = grad.Middle == Color.Empty ? grad.Bottom : grad.Middle;
+                LinearGradientBrush brush = new LinearGradientBrush(topbox, grad.Top, middle, LinearGradientMode.Vertical);
                 g.FillRectangle(brush, topbox);
                 brush.Dispose();
             }

@@ -23,5 +23,32 @@ namespace Syvetix.Tests
 				}
 			}
 		}
+			private static void AssertButton(SpecialButton sb, ThreeColorGradient grad, Color topline, Color bottomline)
+		{
+			using (Bitmap bmp = Ui.Draw(sb))
+			{
+				Assert.Equal(topline.ToArgb(), bmp.GetPixel(20, 0).ToArgb());
+				Assert.Equal(bottomline.ToArgb(), bmp.GetPixel(20, sb.Height - 1).ToArgb());
+				Ui.Near(grad.Top, bmp.GetPixel(20, 1));
+				Ui.Near(grad.Bottom, bmp.GetPixel(20, sb.Height - 2));
+			}
+		}
+
+		[Fact]
+		public void ButtonPaintsHoverSelectedAndBothGradientsWithBorders()
+		{
+			Form form;
+			HorizontalSpecialButtonHolder holder = Ui.Holder(SpecialButtonHolder.SpecialButtonStyle.ClickAndSelect, out form, "Home");
+			using (form)
+			{
+				SpecialButton sb = holder.GetSpecialButton("Home");
+				Ui.Raise(sb, "OnMouseEnter", System.EventArgs.Empty);
+				AssertButton(sb, sb.MouseOverGradient, sb.TopBorderColor, sb.BottomBorderColor);
+				Ui.Click(sb);
+				AssertButton(sb, sb.SelectedMouseOverGradient, sb.BottomBorderColor, sb.TopBorderColor);
+				Ui.Raise(sb, "OnMouseLeave", System.EventArgs.Empty);
+				AssertButton(sb, sb.SelectedGradient, sb.BottomBorderColor, sb.TopBorderColor);
+			}
+		}
 	}
 }
