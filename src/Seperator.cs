@@ -83,7 +83,7 @@ namespace Syvetix
 			// 30 gives y from 3 to 27.
 			int startx = (int)(Width*.5M);
 			int starty = (int)(Height*.1M);
-			int len = (int)(starty*8);
+			int len = (int)(Height*.9M) - starty;
 
 			g.DrawLine(new Pen(grad.Bottom,1),new Point(startx,starty),new Point(startx,starty+len));
 		}

@@ -23,7 +23,26 @@ namespace Syvetix.Tests
 				}
 			}
 		}
-			private static void AssertButton(SpecialButton sb, ThreeColorGradient grad, Color topline, Color bottomline)
+			[Fact]
+		public void SeparatorDrawsItsLineFromTenToNinetyPercentOfItsHeight()
+		{
+			Form form;
+			HorizontalSpecialButtonHolder holder = Ui.Holder(SpecialButtonHolder.SpecialButtonStyle.Click, out form, "Home");
+			using (form)
+			{
+				Seperator sep = (Seperator)holder.Controls[1];
+				int line = holder.BackGradient.Bottom.ToArgb();
+				using (Bitmap bmp = Ui.Draw(sep))
+				{
+					Assert.NotEqual(line, bmp.GetPixel(0, 1).ToArgb());
+					Assert.Equal(line, bmp.GetPixel(0, 2).ToArgb());
+					Assert.Equal(line, bmp.GetPixel(0, 25).ToArgb());
+					Assert.NotEqual(line, bmp.GetPixel(0, 26).ToArgb());
+				}
+			}
+		}
+
+		private static void AssertButton(SpecialButton sb, ThreeColorGradient grad, Color topline, Color bottomline)
 		{
 			using (Bitmap bmp = Ui.Draw(sb))
 			{
