@@ -24,12 +24,12 @@ namespace Syvetix.Example
 			holder.Style = style;
 			this.Controls.Add(holder);
 			holder.AddButton("Home");
+			holder.AddButton(new SpecialButton("Plain", null, new EventHandler(this.Plain_Click)));
 			holder.AddButton("Reports");
 			holder.AddButton("Settings");
 			holder.AddButton("Help", MakeImage());
 			holder.AddButton("About");
 			holder.AddButton("Contact");
-			holder.AddButton(new SpecialButton("Plain", null, new EventHandler(this.Plain_Click)));
 			holder.OnSpecialButtonSelected += new SpecialButtonHolder.SpecialButtonSelected(this.Holder_Selected);
 
 			AddButton("Back", 0, 40, delegate { holder.MoveBack(); });
@@ -58,7 +58,10 @@ namespace Syvetix.Example
 			bar.BackColor = Color.DimGray;
 			bar.AllowSelection = false;
 			this.Controls.Add(bar);
-			AddButton("Step", 150, 130, delegate { bar.Increment(10); });
+			// A stand-alone SpecialButton, outside any holder.
+			SpecialButton step = new SpecialButton("Step", null, delegate { bar.Increment(10); Show("Progress: " + bar.Value); });
+			step.Bounds = new Rectangle(150, 130, 75, 25);
+			this.Controls.Add(step);
 
 			status.Bounds = new Rectangle(5, 180, 410, 40);
 			status.Text = "Ready";
@@ -85,9 +88,12 @@ namespace Syvetix.Example
 			return bmp;
 		}
 
+		/// <summary>
+		/// Shows the newest message above the one before it.
+		/// </summary>
 		private void Show(string text)
 		{
-			status.Text = text;
+			status.Text = text + Environment.NewLine + status.Text.Split('\n')[0];
 		}
 
 		private void Holder_Selected(object sender, string buttonname)
