@@ -23,7 +23,8 @@ namespace Syvetix.Tests
 				}
 			}
 		}
-			[Fact]
+
+		[Fact]
 		public void SeparatorDrawsItsLineFromTenToNinetyPercentOfItsHeight()
 		{
 			Form form;
