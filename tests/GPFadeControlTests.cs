@@ -1,6 +1,8 @@
 using System;
+using System.Collections;
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using System.Reflection;
 using System.Windows.Forms;
 using Syvetix.Controls;
 using Xunit;
@@ -66,6 +68,8 @@ namespace Syvetix.Tests
 				Assert.False(first.IsSelected);
 				Assert.Equal(1, changes);
 			}
+			// A closed form's controls leave the shared table of selections.
+			Assert.False(((Hashtable)typeof(GPFadeControl).GetField("curSelected", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).ContainsValue(second));
 		}
 
 		[Fact]
@@ -74,6 +78,9 @@ namespace Syvetix.Tests
 			GPFadeControl first = Fade(0);
 			GPFadeControl second = Fade(140);
 			GPFadeControl third = Fade(280);
+			// Selected before it has a parent, as designer code does.
+			third.IsSelected = true;
+			third.IsSelected = false;
 			TextBox box = new TextBox();
 			first.Controls.Add(box);
 			using (Ui.Show(first, second, third))

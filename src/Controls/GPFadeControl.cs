@@ -162,6 +162,15 @@ namespace Syvetix.Controls
                 {
                     components.Dispose();
                 }
+
+                // The table keeps no disposed control, whichever parent it was recorded under.
+                foreach (object key in new ArrayList(curSelected.Keys))
+                {
+                    if (curSelected[key] == this)
+                    {
+                        curSelected.Remove(key);
+                    }
+                }
             }
             base.Dispose( disposing );
         }
@@ -469,9 +478,9 @@ namespace Syvetix.Controls
                 // This block runs whenever true is assigned, even if the control was already
                 // selected, so curSelected is refreshed to point at this control. The table keeps
                 // one entry per parent, so with AllowMultiSelection only the most recently
-                // selected control is recorded. Hashtable rejects a null key, so selecting needs a
-                // non-null Parent.
-                if (isselected)
+                // selected control is recorded. Hashtable rejects a null key, so a control selected
+                // before it has a Parent, as designer code does, is not recorded.
+                if (isselected && this.Parent != null)
                 {
                     // The previous holder is cleared through Unselect, which sets the field
                     // directly, so that control raises no SelectionChanged.
