@@ -65,7 +65,7 @@ namespace Syvetix
 			// rectangle.
 			if (grad.TopFade > 0)
 			{
-				RectangleF topbox = new RectangleF(Location.X,Location.Y,Width,Height*grad.TopFade);
+				RectangleF topbox = new RectangleF(0,0,Width,Height*grad.TopFade);
 				LinearGradientBrush brush = new LinearGradientBrush(topbox,grad.Top,grad.Middle,LinearGradientMode.Vertical);
 				g.FillRectangle(brush,topbox);
 				brush.Dispose();
@@ -73,7 +73,7 @@ namespace Syvetix
 			
 			if (grad.BottomFade > 0)
 			{
-				RectangleF botbox = new RectangleF(Location.X,Location.Y+Height-Height*grad.BottomFade,Width,Height*grad.BottomFade);
+				RectangleF botbox = new RectangleF(0,Height-Height*grad.BottomFade,Width,Height*grad.BottomFade);
 				LinearGradientBrush brush = new LinearGradientBrush(botbox,grad.Middle,grad.Bottom,LinearGradientMode.Vertical);
 				g.FillRectangle(brush,botbox);
 				brush.Dispose();

@@ -40,6 +40,15 @@ namespace Syvetix.Tests
 					Assert.Equal(line, bmp.GetPixel(0, 25).ToArgb());
 					Assert.NotEqual(line, bmp.GetPixel(0, 26).ToArgb());
 				}
+
+				// The bands fill the separator itself, wherever it stands in the holder.
+				sep.BackColor = Color.Red;
+				sep.Width = 5;
+				using (Bitmap bmp = Ui.Draw(sep))
+				{
+					Ui.Near(holder.BackGradient.Top, bmp.GetPixel(4, 1));
+					Ui.Near(holder.BackGradient.Bottom, bmp.GetPixel(4, 27));
+				}
 			}
 		}
 
