@@ -56,6 +56,7 @@ namespace Syvetix
 				{
 					components.Dispose();
 				}
+				timer.Dispose();
 			}
 			base.Dispose( disposing );
 		}
@@ -421,7 +422,8 @@ namespace Syvetix
 			brush.Dispose();
 
 			// This is a 1 px line in the bottom colour along the top edge.
-			g.DrawLine(new Pen(BackGradient.Bottom,1),new Point(0,0),new Point(this.Width,0));
+			using (Pen pen = new Pen(BackGradient.Bottom,1))
+				g.DrawLine(pen,new Point(0,0),new Point(this.Width,0));
 		}
 
 		/// <summary>

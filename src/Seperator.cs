@@ -85,7 +85,8 @@ namespace Syvetix
 			int starty = (int)(Height*.1M);
 			int len = (int)(Height*.9M) - starty;
 
-			g.DrawLine(new Pen(grad.Bottom,1),new Point(startx,starty),new Point(startx,starty+len));
+			using (Pen pen = new Pen(grad.Bottom,1))
+				g.DrawLine(pen,new Point(startx,starty),new Point(startx,starty+len));
 		}
 	}
 }

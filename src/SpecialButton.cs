@@ -327,11 +327,17 @@ namespace Syvetix
                     bottompen = TopBorderColor;
                     toppen = BottomBorderColor;
                 }
-                g.DrawLine(new Pen(bottompen, 1), new Point(0, 0), new Point(Width, 0));
-                g.DrawLine(new Pen(bottompen, 1), new Point(0, 0), new Point(0, Height));
+                using (Pen pen = new Pen(bottompen, 1))
+                {
+                    g.DrawLine(pen, new Point(0, 0), new Point(Width, 0));
+                    g.DrawLine(pen, new Point(0, 0), new Point(0, Height));
+                }
                 // Width - 1 and Height - 1 keep the right and bottom lines inside the client area.
-                g.DrawLine(new Pen(toppen, 1), new Point(0, Height - 1), new Point(Width - 1, Height - 1));
-                g.DrawLine(new Pen(toppen, 1), new Point(Width - 1, 0), new Point(Width - 1, Height - 1));
+                using (Pen pen = new Pen(toppen, 1))
+                {
+                    g.DrawLine(pen, new Point(0, Height - 1), new Point(Width - 1, Height - 1));
+                    g.DrawLine(pen, new Point(Width - 1, 0), new Point(Width - 1, Height - 1));
+                }
             }
         }
     }

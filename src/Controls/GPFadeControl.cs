@@ -620,7 +620,10 @@ namespace Syvetix.Controls
                     // states keep the black one.
                     if (this.allowBorder)
                     {
-                        pevent.Graphics.DrawRectangle(new Pen(topborder), 0, 0, this.Width - 1, this.Height - 1);
+                        using (Pen pen = new Pen(topborder))
+                        {
+                            pevent.Graphics.DrawRectangle(pen, 0, 0, this.Width - 1, this.Height - 1);
+                        }
                     }
                 }
             }
@@ -700,13 +703,13 @@ namespace Syvetix.Controls
                 // the bands span 0 to 33.
                 float half = ((this.Height % 2) == 0 ? this.Height + 1 : this.Height) * tcg.TopFade;
                 first = new RectangleF(0, 0, this.Width, half);
-                second = new RectangleF(0, half, this.Width, half);
+                second = new RectangleF(0, half, this.Width, this.Height + 1 - half);
             }
             else if (this.gradientMode == LinearGradientMode.Horizontal)
             {
                 float half = ((this.Width % 2) == 0 ? this.Width + 1 : this.Width) * tcg.TopFade;
                 first = new RectangleF(0, 0, half, this.Height);
-                second = new RectangleF(half, 0, half, this.Height);
+                second = new RectangleF(half, 0, this.Width + 1 - half, this.Height);
             }
             else
             {
@@ -786,7 +789,10 @@ namespace Syvetix.Controls
                 return;
             }
 
-            g.DrawRectangle(new System.Drawing.Pen(System.Drawing.Color.Black), 0, 0, this.Width - 1, this.Height - 1);
+            using (System.Drawing.Pen pen = new System.Drawing.Pen(System.Drawing.Color.Black))
+            {
+                g.DrawRectangle(pen, 0, 0, this.Width - 1, this.Height - 1);
+            }
         }
 
         private void GPFadeControl_MouseEnter(object sender, System.EventArgs e)
