@@ -313,27 +313,27 @@ namespace Syvetix
                 // With no border style the fills stay and only the edges are skipped.
                 if (SpecialBorderStyle == BorderStyle.None)
                     return;
-                Color bottompen;
-                Color toppen;
+                Color topleftcolor;
+                Color bottomrightcolor;
                 // When selected, the top and left edges take BottomBorderColor and the bottom and
                 // right edges take TopBorderColor. Hovering alone swaps them.
                 if (Selected)
                 {
-                    bottompen = BottomBorderColor;
-                    toppen = TopBorderColor;
+                    topleftcolor = BottomBorderColor;
+                    bottomrightcolor = TopBorderColor;
                 }
                 else
                 {
-                    bottompen = TopBorderColor;
-                    toppen = BottomBorderColor;
+                    topleftcolor = TopBorderColor;
+                    bottomrightcolor = BottomBorderColor;
                 }
-                using (Pen pen = new Pen(bottompen, 1))
+                using (Pen pen = new Pen(topleftcolor, 1))
                 {
                     g.DrawLine(pen, new Point(0, 0), new Point(Width, 0));
                     g.DrawLine(pen, new Point(0, 0), new Point(0, Height));
                 }
                 // Width - 1 and Height - 1 keep the right and bottom lines inside the client area.
-                using (Pen pen = new Pen(toppen, 1))
+                using (Pen pen = new Pen(bottomrightcolor, 1))
                 {
                     g.DrawLine(pen, new Point(0, Height - 1), new Point(Width - 1, Height - 1));
                     g.DrawLine(pen, new Point(Width - 1, 0), new Point(Width - 1, Height - 1));
