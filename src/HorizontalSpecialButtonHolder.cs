@@ -30,7 +30,7 @@ namespace Syvetix
 		private int amount;
 		private int howfar;
 		private ThreeColorGradient backgrad = new ThreeColorGradient(Color.FromArgb(231,239,255),Color.FromArgb(189,215,255),Color.FromArgb(132,170,231),0.6f);
-		private int speed = 1;
+		private int interval = 1;
 		/// <summary>
 		/// Pixels moved per tick. The last tick is shortened so the total lands exactly on amount.
 		/// </summary>
@@ -39,7 +39,7 @@ namespace Syvetix
 		public HorizontalSpecialButtonHolder()
 		{
 			InitializeComponent();
-			timer = new System.Timers.Timer(speed);
+			timer = new System.Timers.Timer(interval);
 			timer.AutoReset = true;
 			timer.SynchronizingObject = this;
 			timer.Elapsed += new ElapsedEventHandler(timer_Elapsed);
@@ -370,17 +370,17 @@ namespace Syvetix
 			{
 				//figure out where the focus button is, where the new button is, and
 				//subtract to see how many roulette pieces to move
-				int framecount = SpecialButtons.IndexOf(FocusButton);
-				int sbcount = SpecialButtons.IndexOf(sb);
+				int focusindex = SpecialButtons.IndexOf(FocusButton);
+				int sbindex = SpecialButtons.IndexOf(sb);
 				
 				//if the button isn't in the list, get outta here
-				if (sbcount == -1)
+				if (sbindex == -1)
 					return;
 				
-				// With no focus yet, framecount is -1. For example, a target at index 2 gives a
+				// With no focus yet, focusindex is -1. For example, a target at index 2 gives a
 				// difference of 3: the first MoveNext focuses index 0 and the next two reach index
 				// 2.
-				int difference = sbcount - framecount;
+				int difference = sbindex - focusindex;
 				//if the buttons being switched are the same, return
 				if (difference == 0)
 					return;
