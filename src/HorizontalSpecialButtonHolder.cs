@@ -101,9 +101,9 @@ namespace Syvetix
 
 		public bool Contains(string buttonname)
 		{
-			foreach (object o in SpecialButtons)
+			foreach (SpecialButton sb in SpecialButtons)
 			{
-				if (((SpecialButton)o).ButtonName == buttonname)
+				if (sb.ButtonName == buttonname)
 					return true;
 			}
 			return false;
