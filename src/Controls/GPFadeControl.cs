@@ -91,12 +91,9 @@ namespace Syvetix.Controls
 
         private void GPFadeControl_Resize(object sender, System.EventArgs e)
         {
-            int myh = Height;
-            int labh = lab.Height;
-
             // Centers the label vertically using integer division. With Height 32 and label height
             // 23, y is 16 - 11 = 5.
-            int y = (myh / 2) - (labh / 2);
+            int y = (Height / 2) - (lab.Height / 2);
 
             lab.Location = new Point(0, y);
         }
