@@ -769,7 +769,7 @@ namespace Syvetix.Controls
 
                         using (SolidBrush backBrush = new SolidBrush(this.BackColor))
                         {
-                            int backWidth = (int)(((decimal)Width) * percentDone);
+                            int backWidth = (int)(Width * percentDone);
 
                             Rectangle backRect = new Rectangle(this.Width - backWidth, 0, backWidth, this.Height);
                             g.FillRectangle(backBrush, backRect);
