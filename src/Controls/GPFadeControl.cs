@@ -696,17 +696,17 @@ namespace Syvetix.Controls
             if (this.gradientMode == LinearGradientMode.Vertical)
             {
                 // An even height is bumped to the next odd number so the two bands reach at least
-                // the full height. With TopFade 0.5 and Height 32, half is 33 * 0.5 = 16.5, and
+                // the full height. With TopFade 0.5 and Height 32, split is 33 * 0.5 = 16.5, and
                 // the bands span 0 to 33.
-                float half = ((this.Height % 2) == 0 ? this.Height + 1 : this.Height) * tcg.TopFade;
-                first = new RectangleF(0, 0, this.Width, half);
-                second = new RectangleF(0, half, this.Width, this.Height + 1 - half);
+                float split = ((this.Height % 2) == 0 ? this.Height + 1 : this.Height) * tcg.TopFade;
+                first = new RectangleF(0, 0, this.Width, split);
+                second = new RectangleF(0, split, this.Width, this.Height + 1 - split);
             }
             else if (this.gradientMode == LinearGradientMode.Horizontal)
             {
-                float half = ((this.Width % 2) == 0 ? this.Width + 1 : this.Width) * tcg.TopFade;
-                first = new RectangleF(0, 0, half, this.Height);
-                second = new RectangleF(half, 0, this.Width + 1 - half, this.Height);
+                float split = ((this.Width % 2) == 0 ? this.Width + 1 : this.Width) * tcg.TopFade;
+                first = new RectangleF(0, 0, split, this.Height);
+                second = new RectangleF(split, 0, this.Width + 1 - split, this.Height);
             }
             else
             {
@@ -749,27 +749,27 @@ namespace Syvetix.Controls
             try
             {
                 // Covers the unfinished right-hand part with BackColor. With Width 136, Maximum
-                // 100 and Value 25, percentDone is 0.75, backWidth is 102 and the cover starts at
+                // 100 and Value 25, percentLeft is 0.75, backWidth is 102 and the cover starts at
                 // x = 34. Maximum of zero or less covers everything. Value at or above Maximum
                 // covers nothing. A negative Value is clamped to full cover.
                 if (this.useAsProgressBar)
                 {
-                    decimal percentDone = 1;
+                    decimal percentLeft = 1;
                     if (maximum > 0)
                     {
-                        percentDone = (1 - (value / maximum));
+                        percentLeft = (1 - (value / maximum));
                     }
 
-                    if (percentDone > 0)
+                    if (percentLeft > 0)
                     {
-                        if (percentDone > 1)
+                        if (percentLeft > 1)
                         {
-                            percentDone = 1M;
+                            percentLeft = 1M;
                         }
 
                         using (SolidBrush backBrush = new SolidBrush(this.BackColor))
                         {
-                            int backWidth = (int)(Width * percentDone);
+                            int backWidth = (int)(Width * percentLeft);
 
                             Rectangle backRect = new Rectangle(this.Width - backWidth, 0, backWidth, this.Height);
                             g.FillRectangle(backBrush, backRect);
